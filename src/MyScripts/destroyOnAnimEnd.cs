@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class destroyOnAnimEnd : MonoBehaviour {
+	
+	void DestroyThisShit() {
+		Object.Destroy(gameObject);
+	}
+}
