@@ -60,7 +60,7 @@ public static class Scenes {
 		cameraObject.AddComponent<TintControl>();
 
 		var spawner = Make("spawner", null, 0, 0);
-		Clip(spawner, 24, (1, "Spawn", "enemy0"), (4, "Spawn", "enemy1"), (8, "Spawn", "enemy0,enemy1"), (12, "Spawn", "enemy2"), (18, "Spawn", "enemy1,enemy0"));
+		Clip(spawner, 16, (1, "Spawn", "enemy0"), (3, "Spawn", "enemy1"), (5, "Spawn", "enemy0,enemy1"), (8, "Spawn", "enemy1,enemy0"), (12, "Spawn", "enemy2"));
 		var spawnerScript = spawner.AddComponent<spawnerScript>();
 
 		GameObject enemy0 = Enemy("enemy0", 1);
@@ -96,7 +96,7 @@ public static class Scenes {
 		gameControl.background = background.transform;
 
 		var hammer = Make("hammer", null, 2, -1, 1.2f, 3.2f);
-		Body(hammer, 0);
+		Body(hammer, 0).angularDrag = 2;
 		hammer.AddComponent<HingeJoint2D>().anchor = new Vector2(0, -1.3f);
 		var footObject = Make("foot", null, 0, -3);
 		Body(footObject, 0, 15).mass = 10;
