@@ -11,7 +11,7 @@ public class enemy0Script : enemyScript {
 	protected override Vector3 MovementVector ()
 	{
 		float angle = (GameCamera.top.y - transform.position.y) / GameCamera.height * 2 * Mathf.PI;
-		float movementX = width * GameCamera.width * Mathf.Sin(periods * angle);
+		float movementX = width * GameCamera.width / 2 * Mathf.Sin(periods * angle);
 		
 		return new Vector3(movementX, (-floatingSpeed) * Time.deltaTime, 0);
 	}
