@@ -23,7 +23,8 @@ public class GameCamera : MonoBehaviour {
 	public static void Sleep(float seconds) {
 		if (!gameControl.instance.sleepEffect)
 			return;
-		
+		Time.timeScale = 0;
+		instance.StartCoroutine(SleepCoroutine(seconds));
 	}
 	
 	private static IEnumerator SleepCoroutine(float seconds) {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -21,6 +22,16 @@ public static class Game {
 	public static void Run(float seconds) {
 		for (int i = 0; i < seconds * 60; i++)
 			Engine.Step(1 / 60f);
+	}
+
+	// spawns an enemy touching a part (hammerTop, hammerStick, a toe) on its right, and runs the frame where they meet
+	public static enemyScript Hit(string enemy, Transform part) {
+		Engine.All<spawnerScript>()[0].Spawn(enemy);
+		enemyScript e = Engine.All<enemyScript>().Last();
+		e.transform.position = part.position + new Vector3(0.6f, 0.2f, 0);
+		e.RememberFirst();
+		Engine.Step(1 / 60f);
+		return e;
 	}
 
 	public static void Mouse(float x, float y) {
