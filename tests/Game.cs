@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -17,24 +18,38 @@ public static class Game {
 		Mouse(0, -2);
 		Console.SetOut(printed = new StringWriter());
 		Engine.Load("gameplay");
+		Engine.Step(1 / 60f);
 	}
 
 	public static void Run(float seconds) {
-		for (int i = 0; i < seconds * 60; i++)
+		for (int i = 0; i < Math.Round(seconds * 60); i++)
 			Engine.Step(1 / 60f);
-	}
-
-	// spawns an enemy touching a part (hammerTop, hammerStick, a toe) on its right, and runs the frame where they meet
-	public static enemyScript Hit(string enemy, Transform part) {
-		Engine.All<spawnerScript>()[0].Spawn(enemy);
-		enemyScript e = Engine.All<enemyScript>().Last();
-		e.transform.position = part.position + new Vector3(0.6f, 0.2f, 0);
-		e.RememberFirst();
-		Engine.Step(1 / 60f);
-		return e;
 	}
 
 	public static void Mouse(float x, float y) {
 		Input.mousePosition = new Vector3(x * 60 + 400, y * 60 + 300, 0);
+	}
+
+	public static enemyScript Spawn(string enemy) {
+		Engine.All<spawnerScript>()[0].Spawn(enemy);
+		return Engine.All<enemyScript>().Last();
+	}
+
+	// puts the enemy clear of everything, then touching a part (hammerTop, hammerStick, a toe) on its right, and runs the frame where they meet
+	public static enemyScript Hit(enemyScript e, Transform part) {
+		Place(e, new Vector3(-6, 4, 0));
+		Run(0.05f);
+		Place(e, part.position + new Vector3(0.6f, 0.2f, 0));
+		Engine.Step(1 / 60f);
+		return e;
+	}
+
+	public static void Place(enemyScript e, Vector3 at) {
+		e.transform.position = at;
+		e.RememberFirst();
+	}
+
+	public static Color Tint() {
+		return (Color) typeof(TintControl).GetField("tintColor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Engine.All<TintControl>()[0]);
 	}
 }
