@@ -38,7 +38,6 @@ namespace UnityEngine {
 							f.SetValue(o, l.Select(c => (Transform) map[c]).ToList());
 					}
 			clone.name += "(Clone)";
-			clone.transform.parent = null;
 			foreach (GameObject g in map.Values.OfType<GameObject>())
 				Engine.Add(g);
 			foreach (MonoBehaviour b in map.Values.OfType<MonoBehaviour>())
