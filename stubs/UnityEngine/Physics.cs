@@ -92,28 +92,28 @@ namespace UnityEngine {
 				b.transform.angle += b.angularVelocity * dt;
 			}
 			BoxCollider2D[] colliders = Engine.All<BoxCollider2D>();
+			Rigidbody2D[] owners = colliders.Select(Body).ToArray();
 			var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 			for (int i = 0; i < colliders.Length; i++)
 				for (int j = i + 1; j < colliders.Length; j++) {
 					BoxCollider2D a = colliders[i], c = colliders[j];
-					if (a.destroyed || c.destroyed || Body(a) == Body(c) || ignored.Contains((a.gameObject.layer, c.gameObject.layer))
+					if (a.destroyed || c.destroyed || owners[i] == owners[j] || ignored.Contains((a.gameObject.layer, c.gameObject.layer))
 						|| !Overlap(a, c.transform.position, c.size))
 						continue;
 					now.Add((a, c));
 					if (!touching.Contains((a, c)))
-						Meet(a, c);
+						Meet(a, owners[i], c, owners[j]);
 				}
 			touching = now;
 		}
 
 		// the two sides hear of the contact; then two dynamic bodies bounce apart
-		static void Meet(BoxCollider2D a, BoxCollider2D c) {
+		static void Meet(BoxCollider2D a, Rigidbody2D ba, BoxCollider2D c, Rigidbody2D bc) {
 			Vector2 pa = a.transform.position, pc = c.transform.position;
 			Vector2 lo = new Vector2(Mathf.Max(pa.x - a.size.x / 2, pc.x - c.size.x / 2), Mathf.Max(pa.y - a.size.y / 2, pc.y - c.size.y / 2));
 			Vector2 hi = new Vector2(Mathf.Min(pa.x + a.size.x / 2, pc.x + c.size.x / 2), Mathf.Min(pa.y + a.size.y / 2, pc.y + c.size.y / 2));
 			Vector2 n = pa - pc;
 			n = n.sqrMagnitude > 0 ? n / System.MathF.Sqrt(n.sqrMagnitude) : new Vector2(0, 1);
-			Rigidbody2D ba = Body(a), bc = Body(c);
 			Tell(a, ba, c, new ContactPoint2D { point = (lo + hi) / 2, normal = n });
 			Tell(c, bc, a, new ContactPoint2D { point = (lo + hi) / 2, normal = -n });
 			if (ba != null && bc != null && !ba.isKinematic && !bc.isKinematic) {
