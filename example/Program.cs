@@ -10,8 +10,8 @@ Engine.Load("gameplay");
 string line;
 while ((line = Console.ReadLine()) != null) {
 	string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-	float[] numbers = words.Skip(1).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
-	switch (words.FirstOrDefault()) {
+	float[] numbers = words.Skip(1).Select(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out float n) ? n : float.NaN).ToArray();
+	switch (numbers.Any(float.IsNaN) ? "?" : words.FirstOrDefault()) {
 		case "mouse":
 			float unit = Camera.main.orthographicSize * 2 / Screen.height;
 			Input.mousePosition = new Vector3(numbers[0] / unit + Screen.width / 2f, numbers[1] / unit + Screen.height / 2f, 0);
