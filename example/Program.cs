@@ -12,14 +12,14 @@ while ((line = Console.ReadLine()) != null) {
 	string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 	float[] numbers = words.Skip(1).Select(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out float n) ? n : float.NaN).ToArray();
 	switch (numbers.Any(float.IsNaN) ? "?" : words.FirstOrDefault()) {
-		case "mouse":
+		case "mouse" when numbers.Length > 1:
 			float unit = Camera.main.orthographicSize * 2 / Screen.height;
 			Input.mousePosition = new Vector3(numbers[0] / unit + Screen.width / 2f, numbers[1] / unit + Screen.height / 2f, 0);
 			break;
 		case "press": Input.mouseHeld = true; break;
 		case "release": Input.mouseHeld = false; break;
 		case "enter": Input.enterPressed = true; break;
-		case "wait":
+		case "wait" when numbers.Length > 0:
 			for (int i = 0; i < numbers[0] * 60; i++)
 				Engine.Step(1 / 60f);
 			Console.WriteLine(Status());
