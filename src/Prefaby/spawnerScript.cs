@@ -6,7 +6,7 @@ public class spawnerScript : MonoBehaviour {
 	private static spawnerScript instance; 			// singleton
 	public GameObject[] enemiesPrefabs;				// referencje do wszystkich prefabów z wrogami
 	public GameObject explosionPrefab;				// referencja do animacji wybuchu
-	private Dictionary<string, GameObject> enemiesNamesToIndex;	// słownik pomocniczy
+	private Dictionary<string, GameObject> enemiesNamesToPrefabs;	// słownik pomocniczy
 	
 	void Awake() {
 		// wyłącza od razu ten animator
@@ -15,11 +15,11 @@ public class spawnerScript : MonoBehaviour {
 		
 		instance = this; // singleton
 		
-		enemiesNamesToIndex = new Dictionary<string, GameObject>();
+		enemiesNamesToPrefabs = new Dictionary<string, GameObject>();
 		
 		// wypełnia słownik nazw do prefabów
 		for(int i = 0; i < enemiesPrefabs.Length; i++) 
-			enemiesNamesToIndex.Add(enemiesPrefabs[i].name, enemiesPrefabs[i]);
+			enemiesNamesToPrefabs.Add(enemiesPrefabs[i].name, enemiesPrefabs[i]);
 	}
 	
 	// animator wywołuje tę funkcje
@@ -29,7 +29,7 @@ public class spawnerScript : MonoBehaviour {
 		
 		// dla każdego opisu w parametrze (może być, np. 'blob,bark')
 		foreach(string whatName in splat) {
-			Transform h = (Instantiate(enemiesNamesToIndex[whatName]) as GameObject).transform;
+			Transform h = (Instantiate(enemiesNamesToPrefabs[whatName]) as GameObject).transform;
 			h.position = new Vector2(
 				Random.Range(GameCamera.left.x, GameCamera.right.x), 	// lewo-prawo
 				GameCamera.top.y + h.renderer.bounds.size.y				// góra-dół
