@@ -16,8 +16,7 @@ public class GameAudio : MonoBehaviour {
 
 	void Start () {
 	    sounds = new Dictionary<string, AudioClip>();
-        AudioClip[] sndTmp = Resources.LoadAll<AudioClip>("Audio/");
-        foreach (AudioClip c in sndTmp)
+        foreach (AudioClip c in Resources.LoadAll<AudioClip>("Audio/"))
         {
 			sounds.Add(c.name, c);
         }
